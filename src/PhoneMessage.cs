@@ -1,0 +1,37 @@
+/// <summary>
+/// Plays the voicemail once, on a left-click release while this object's forward ray hits a
+/// "phone"-tagged collider within 5 units.
+/// </summary>
+[System.Serializable]
+public class PhoneMessage : UnityEngine.MonoBehaviour {
+    private bool message;
+    private float messageTimer;
+    private UnityEngine.GameObject currentInt;
+    public UnityEngine.AudioClip voicemail;
+
+    public PhoneMessage() {
+        // Starts true so the first click plays the message; cleared after playing so later clicks
+        // do nothing.
+        message = true;
+        messageTimer = 0f;
+    }
+
+    public void Update() {
+        bool y = true;
+        UnityEngine.RaycastHit hit = default(UnityEngine.RaycastHit);
+        if (UnityEngine.Physics.Raycast(((UnityEngine.Component)this).transform.position, ((UnityEngine.Component)this).transform.forward, out hit, (float)5)
+            && Boo.Lang.Runtime.RuntimeServices.EqualityOperator(Boo.Lang.Runtime.RuntimeServices.GetProperty(Boo.Lang.Runtime.RuntimeServices.GetProperty((object)hit.collider, "gameObject"), "tag"), (object)"phone")
+            && message == y && UnityEngine.Input.GetMouseButtonUp(0)) {
+            currentInt = (UnityEngine.GameObject)Boo.Lang.Runtime.RuntimeServices.Coerce(Boo.Lang.Runtime.RuntimeServices.GetProperty((object)hit.collider, "gameObject"), typeof(UnityEngine.GameObject));
+            currentInt.audio.PlayOneShot(voicemail);
+            message = false;
+            // Switches off the light and the audio source on the "PhoneLight" object once the
+            // message has been heard.
+            Boo.Lang.Runtime.RuntimeServices.SetProperty(UnityEngine.GameObject.Find("PhoneLight").GetComponent(typeof(UnityEngine.Light)), "enabled", false);
+            Boo.Lang.Runtime.RuntimeServices.SetProperty(UnityEngine.GameObject.Find("PhoneLight").GetComponent(typeof(UnityEngine.AudioSource)), "enabled", false);
+        }
+    }
+
+    public void Main() {
+    }
+}

@@ -1,0 +1,15 @@
+[System.Serializable]
+public class RotateBirds : UnityEngine.MonoBehaviour {
+    public RotateBirds() {
+    }
+
+    /// <summary>
+    /// Turns 7 degrees per second about Y, independent of frame rate.
+    /// </summary>
+    public void Update() {
+        ((UnityEngine.Component)this).transform.Rotate((float)0, 7 * UnityEngine.Time.deltaTime, (float)0);
+    }
+
+    public void Main() {
+    }
+}

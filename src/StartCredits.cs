@@ -1,0 +1,43 @@
+using System;
+using System.Collections;
+using Boo.Lang.Runtime;
+using UnityEngine;
+
+[Serializable]
+public class StartCredits : MonoBehaviour
+{
+	public AudioClip ending;
+
+	/// <summary>
+	/// Stays true only until the first Update, so the ending starts one time.
+	/// </summary>
+	public bool EndingLine;
+
+	public StartCredits()
+	{
+		EndingLine = true;
+	}
+
+	public void Update()
+	{
+		StartCredits startCredits = this;
+		if (EndingLine)
+		{
+			EndingLine = false;
+			startCredits.StartCoroutine(startCredits.playBeginning());
+		}
+	}
+
+	public IEnumerator playBeginning()
+	{
+		GameObject.Find("StoryVO").audio.PlayOneShot(ending);
+		// Waits the clip's own length so the credits start right as the line ends.
+		yield return new WaitForSeconds(ending.length);
+		// AnimatorText is enabled by name at run time and has to exist on Credits.
+		RuntimeServices.SetProperty(GameObject.Find("Credits").GetComponent("AnimatorText"), "enabled", true);
+	}
+
+	public void Main()
+	{
+	}
+}

@@ -1,0 +1,125 @@
+/// <summary>
+/// Pause menu for scenes whose player object is named "First Person Controller" and uses
+/// "FPSWalker".
+/// </summary>
+[System.Serializable]
+[UnityEngine.RequireComponent(typeof(UnityEngine.AudioSource))]
+public class pauseMenu : UnityEngine.MonoBehaviour {
+    public UnityEngine.AudioClip beep;
+
+    public UnityEngine.GUISkin menuSkin;
+
+    public float areaWidth;
+    public float areaHeight;
+
+    public float GUIPositionX;
+    public float GUIPositionY;
+    private bool showMenu;
+
+    public pauseMenu() {
+        GUIPositionX = 0.5f;
+        GUIPositionY = 0.5f;
+        showMenu = false;
+    }
+
+    public void Update() {
+        pauseMenu self_ = this;
+        // Escape only opens the menu; it is closed by "Resume Game" or by leaving the scene.
+        if (UnityEngine.Input.GetKeyUp("escape")) {
+            self_.mouseOff();
+            showMenu = true;
+            UnityEngine.Screen.showCursor = true;
+        }
+    }
+
+    /// <summary>
+    /// Disables player look and movement while the menu is up so mouse input does not turn the
+    /// camera.
+    /// </summary>
+    public void mouseOff() {
+        Boo.Lang.Runtime.RuntimeServices.SetProperty(UnityEngine.GameObject.Find("First Person Controller").GetComponent("MouseLook"), "enabled", false);
+        Boo.Lang.Runtime.RuntimeServices.SetProperty(UnityEngine.GameObject.Find("First Person Controller").GetComponent("FPSWalker"), "enabled", false);
+        Boo.Lang.Runtime.RuntimeServices.SetProperty(UnityEngine.GameObject.Find("Main Camera").GetComponent("MouseLook"), "enabled", false);
+    }
+
+    public void mouseOn() {
+        Boo.Lang.Runtime.RuntimeServices.SetProperty(UnityEngine.GameObject.Find("First Person Controller").GetComponent("MouseLook"), "enabled", true);
+        Boo.Lang.Runtime.RuntimeServices.SetProperty(UnityEngine.GameObject.Find("First Person Controller").GetComponent("FPSWalker"), "enabled", true);
+        Boo.Lang.Runtime.RuntimeServices.SetProperty(UnityEngine.GameObject.Find("Main Camera").GetComponent("MouseLook"), "enabled", true);
+    }
+
+    public void OnGUI() {
+        bool y = true;
+        pauseMenu self_ = this;
+        if (showMenu == y) {
+            UnityEngine.GUI.skin = menuSkin;
+            // GUIPositionX/Y place the menu centre as a screen fraction; 0.5 and 0.5 centre it.
+            float areaXMiddle = UnityEngine.Screen.width * GUIPositionX - areaWidth * 0.5f;
+            float areaYMiddle = UnityEngine.Screen.height * GUIPositionY - areaHeight * 0.5f;
+
+            UnityEngine.GUILayout.BeginArea(new UnityEngine.Rect(areaXMiddle, areaYMiddle, areaWidth, areaHeight));
+
+            UnityEngine.GUILayout.Box("Pause Menu");
+
+            // Resume hides the cursor again and re-enables the controls turned off on Escape.
+            if (UnityEngine.GUILayout.Button("Resume Game")) {
+                showMenu = false;
+                ((UnityEngine.Component)this).audio.PlayOneShot(beep);
+                UnityEngine.Screen.showCursor = false;
+                self_.mouseOn();
+            }
+
+            // Chapter buttons load named scenes after a short beep; those names must match scenes
+            // in the build.
+            if (UnityEngine.GUILayout.Button("Patient 1")) {
+                StartCoroutine_Auto(OpenLevel("LevelOne"));
+                UnityEngine.Debug.Log("Loaded Level");
+            }
+
+            if (UnityEngine.GUILayout.Button("Doctor 1")) {
+                StartCoroutine_Auto(OpenLevel("HospitalRoom"));
+                UnityEngine.Debug.Log("Loaded Level");
+            }
+
+            if (UnityEngine.GUILayout.Button("Patient 2")) {
+                StartCoroutine_Auto(OpenLevel("canyon"));
+                UnityEngine.Debug.Log("Loaded Level");
+            }
+
+            if (UnityEngine.GUILayout.Button("Doctor 2")) {
+                StartCoroutine_Auto(OpenLevel("docOffice"));
+                UnityEngine.Debug.Log("Loaded Level");
+            }
+
+            if (UnityEngine.GUILayout.Button("Patient 3")) {
+                StartCoroutine_Auto(OpenLevel("Stage3"));
+                UnityEngine.Debug.Log("Loaded Level");
+            }
+
+            if (UnityEngine.GUILayout.Button("Quit")) {
+                ((UnityEngine.Component)this).audio.PlayOneShot(beep);
+                UnityEngine.Application.Quit();
+                UnityEngine.Debug.Log("Quit Works");
+            }
+
+            UnityEngine.GUILayout.EndArea();
+        }
+    }
+
+    /// <summary>
+    /// Control comes back and the menu hides before the 0.35 s wait, so the beep plays before the
+    /// scene loads.
+    /// </summary>
+    public System.Collections.IEnumerator OpenLevel(string level) {
+pauseMenu self_ = this;
+        ((UnityEngine.Component)self_).audio.PlayOneShot(self_.beep);
+        self_.mouseOn();
+        self_.showMenu = false;
+        yield return new UnityEngine.WaitForSeconds(0.35f);
+        UnityEngine.Application.LoadLevel(level);
+        yield return null;
+    }
+
+    public void Main() {
+    }
+}

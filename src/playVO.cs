@@ -1,0 +1,36 @@
+/// <summary>
+/// Plays the VO clip once when an object with voObjectTag is clicked within rayDis units of the
+/// camera.
+/// </summary>
+[System.Serializable]
+[UnityEngine.RequireComponent(typeof(UnityEngine.AudioSource))]
+public class playVO : UnityEngine.MonoBehaviour {
+    public string voObjectTag;
+    public UnityEngine.AudioClip VO;
+
+    private int rayDis;
+    private bool message;
+
+    public playVO() {
+        rayDis = 5;
+        // Starts true so the first click plays the clip; cleared afterwards so it never replays.
+        message = true;
+    }
+
+    public void Update() {
+        bool y = true;
+        UnityEngine.Ray ray = UnityEngine.Camera.main.ScreenPointToRay(UnityEngine.Input.mousePosition);
+        UnityEngine.RaycastHit hit = default(UnityEngine.RaycastHit);
+
+        if (UnityEngine.Physics.Raycast(ray, out hit, (float)rayDis) &&
+            (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(Boo.Lang.Runtime.RuntimeServices.GetProperty(Boo.Lang.Runtime.RuntimeServices.GetProperty((object)hit.collider, "gameObject"), "tag"), voObjectTag)
+            && UnityEngine.Input.GetMouseButtonUp(0) && message == y)) {
+            UnityEngine.Debug.Log("working");
+            ((UnityEngine.Component)this).audio.PlayOneShot(VO);
+            message = false;
+        }
+    }
+
+    public void Main() {
+    }
+}
