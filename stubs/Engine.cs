@@ -75,8 +75,8 @@ namespace UnityEngine
             frame++;
             time += seconds;
             deltaTime = seconds;
-            foreach (var (trigger, other) in contacts.ToList())
-                foreach (var script in trigger.active ? Scripts(trigger) : Enumerable.Empty<MonoBehaviour>())
+            foreach (var (trigger, other) in contacts.Where(contact => contact.trigger.active).ToList())
+                foreach (var script in Scripts(trigger))
                     Send(script, "OnTriggerEnter", other);
             contacts.Clear();
             foreach (var script in Scripts())
