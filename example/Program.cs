@@ -139,14 +139,11 @@ public static class Host
         foreach (var setting in words.Where(w => w.Contains('=')))
         {
             string name = setting.Substring(0, setting.IndexOf('=')), value = setting.Substring(name.Length + 1);
-            var owners = added.Where(c => c.GetType().GetField(name) != null).ToList();
+            var owners = added.Select(c => (component: c, field: c.GetType().GetField(name))).Where(o => o.field != null).ToList();
             if (owners.Count == 0)
                 output.WriteLine("unknown field " + name);
-            foreach (var owner in owners)
-            {
-                var field = owner.GetType().GetField(name);
-                field.SetValue(owner, Parse(field.FieldType, name, value));
-            }
+            foreach (var (component, field) in owners)
+                field.SetValue(component, Parse(field.FieldType, name, value));
         }
         foreach (var component in added)
             foreach (var field in component.GetType().GetFields().Where(f => Placeholders.ContainsKey(f.FieldType)))
