@@ -32,7 +32,7 @@ public class Blink : MonoBehaviour
 			light.intensity = Mathf.Lerp(0, lightInt, speed);
 			yield return new WaitForSeconds(speed);
 			blinking = false;
-			yield return null;
+			yield break;
 		}
 	}
 }
