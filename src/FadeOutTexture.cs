@@ -27,8 +27,8 @@ public class FadeOutTexture : MonoBehaviour
 		GUI.color = Color.black;
 		
 		//Fade from clear to full (alpha = 1)
-		float alpha = Mathf.Lerp(0.0f, 1.0f, Time.time-StartTime);
-		// Alpha reaches 1 one second after StartTime, e.g. 0.5 at half a second.
+		float alpha = Mathf.Lerp(0.0f, 1.0f, (Time.time-StartTime)/FadeTime);
+		// Alpha reaches 1 FadeTime seconds after StartTime, e.g. 0.5 at half of it.
 		Color color = GUI.color;
 		color.a = alpha;
 		GUI.color = color;

@@ -154,7 +154,7 @@ public class JobTests
         string[] shows = Shows(output);
         Assert.Contains("0.02 [log] fading", output);
         Assert.EndsWith("FadeOutTexture", Line(shows[0], "\"fadeOut\""));
-        Assert.Contains("gui texture blank (0, 0, 1024, 768) StretchToFill alpha 0.50", shows[0]);
+        Assert.Contains("gui texture blank (0, 0, 1024, 768) StretchToFill alpha 0.33", shows[0]);
         Assert.Contains("1.52 [level] canyon", output);
         Assert.Contains("gui texture blank (0, 0, 1024, 768) StretchToFill alpha 0.50", shows[1]);
         Assert.Contains("2.64 [level] Darkness 3.5", output);
