@@ -113,6 +113,7 @@ enhancedpauseMenu self_ = this;
         ((UnityEngine.Component)self_).audio.PlayOneShot(self_.beep);
         self_.mouseOn();
         self_.showMenu = false;
+        UnityEngine.Screen.showCursor = false;
         yield return new UnityEngine.WaitForSeconds(0.35f);
         UnityEngine.Application.LoadLevel(level);
         yield return null;

@@ -129,6 +129,7 @@ public class enhancedplayerpauseMenu : MonoBehaviour
 		audio.PlayOneShot(beep);
 		mouseOn();
 		showMenu = false;
+		Screen.showCursor = false;
 		// A 0.35 second pause lets the beep be heard before the scene is unloaded.
 		yield return new WaitForSeconds(0.35f);
 		Application.LoadLevel(level);
