@@ -12,10 +12,10 @@ public class FinalCOUNTDOWN : UnityEngine.MonoBehaviour {
 
     public System.Collections.IEnumerator OnTriggerEnter() {
 FinalCOUNTDOWN self_ = this;
-        Boo.Lang.Runtime.RuntimeServices.SetProperty(UnityEngine.GameObject.Find("fadeOut").GetComponent("FadeOutTexture"), "enabled", true);
-        Boo.Lang.Runtime.RuntimeServices.SetProperty(UnityEngine.GameObject.Find("fadeOut").GetComponent("FadeOutTexture"), "fading", true);
+        UnityEngine.GameObject.Find("fadeOut").GetComponent<FadeOutTexture>().enabled = true;
+        UnityEngine.GameObject.Find("fadeOut").GetComponent<FadeOutTexture>().fading = true;
         // The fade gets fadeLength as its duration, so the scene loads just as the fade ends.
-        Boo.Lang.Runtime.RuntimeServices.SetProperty(UnityEngine.GameObject.Find("fadeOut").GetComponent("FadeOutTexture"), "FadeTime", (object)self_.fadeLength);
+        UnityEngine.GameObject.Find("fadeOut").GetComponent<FadeOutTexture>().FadeTime = self_.fadeLength;
         yield return new UnityEngine.WaitForSeconds(self_.fadeLength);
         UnityEngine.Application.LoadLevel("Darkness 3.5");
         yield return null;

@@ -13,7 +13,7 @@ public class GateOpenTrigger : UnityEngine.MonoBehaviour {
     public void OnTriggerEnter() {
         UnityEngine.GameObject.Find("WomanGlow1").animation.Play("OffTheMnt");
         UnityEngine.GameObject.Find("GateClosed").active = false;
-        Boo.Lang.Runtime.RuntimeServices.SetProperty(UnityEngine.GameObject.Find("GateOpen").GetComponent("Transform"), "position", new UnityEngine.Vector3(1386.943f, 963.3985f, 701.0768f));
+        UnityEngine.GameObject.Find("GateOpen").transform.position = new UnityEngine.Vector3(1386.943f, 963.3985f, 701.0768f);
         UnityEngine.GameObject.Find("WomanGlow1").audio.PlayOneShot(WomanVO);
         UnityEngine.Object.Destroy(((UnityEngine.Component)this).gameObject);
     }

@@ -20,15 +20,15 @@ public class PhoneMessage : UnityEngine.MonoBehaviour {
         bool y = true;
         UnityEngine.RaycastHit hit = default(UnityEngine.RaycastHit);
         if (UnityEngine.Physics.Raycast(((UnityEngine.Component)this).transform.position, ((UnityEngine.Component)this).transform.forward, out hit, (float)5)
-            && Boo.Lang.Runtime.RuntimeServices.EqualityOperator(Boo.Lang.Runtime.RuntimeServices.GetProperty(Boo.Lang.Runtime.RuntimeServices.GetProperty((object)hit.collider, "gameObject"), "tag"), (object)"phone")
+            && hit.collider.gameObject.tag == "phone"
             && message == y && UnityEngine.Input.GetMouseButtonUp(0)) {
-            currentInt = (UnityEngine.GameObject)Boo.Lang.Runtime.RuntimeServices.Coerce(Boo.Lang.Runtime.RuntimeServices.GetProperty((object)hit.collider, "gameObject"), typeof(UnityEngine.GameObject));
+            currentInt = hit.collider.gameObject;
             currentInt.audio.PlayOneShot(voicemail);
             message = false;
             // Switches off the light and the audio source on the "PhoneLight" object once the
             // message has been heard.
-            Boo.Lang.Runtime.RuntimeServices.SetProperty(UnityEngine.GameObject.Find("PhoneLight").GetComponent(typeof(UnityEngine.Light)), "enabled", false);
-            Boo.Lang.Runtime.RuntimeServices.SetProperty(UnityEngine.GameObject.Find("PhoneLight").GetComponent(typeof(UnityEngine.AudioSource)), "enabled", false);
+            UnityEngine.GameObject.Find("PhoneLight").GetComponent<UnityEngine.Light>().enabled = false;
+            UnityEngine.GameObject.Find("PhoneLight").GetComponent<UnityEngine.AudioSource>().enabled = false;
         }
     }
 

@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -33,8 +32,8 @@ public class StartCredits : MonoBehaviour
 		GameObject.Find("StoryVO").audio.PlayOneShot(ending);
 		// Waits the clip's own length so the credits start right as the line ends.
 		yield return new WaitForSeconds(ending.length);
-		// AnimatorText is enabled by name at run time and has to exist on Credits.
-		RuntimeServices.SetProperty(GameObject.Find("Credits").GetComponent("AnimatorText"), "enabled", true);
+		// AnimatorText has to exist on Credits.
+		GameObject.Find("Credits").GetComponent<AnimatorText>().enabled = true;
 	}
 
 	public void Main()

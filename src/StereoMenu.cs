@@ -26,15 +26,15 @@ public class StereoMenu : UnityEngine.MonoBehaviour {
     /// drives the menu, not the view.
     /// </summary>
     public void mouseOff() {
-        Boo.Lang.Runtime.RuntimeServices.SetProperty(UnityEngine.GameObject.Find("First Person Controller").GetComponent("MouseLook"), "enabled", false);
-        Boo.Lang.Runtime.RuntimeServices.SetProperty(UnityEngine.GameObject.Find("First Person Controller").GetComponent("FPSWalker"), "enabled", false);
-        Boo.Lang.Runtime.RuntimeServices.SetProperty(UnityEngine.GameObject.Find("Main Camera").GetComponent("MouseLook"), "enabled", false);
+        ((UnityEngine.Behaviour)UnityEngine.GameObject.Find("First Person Controller").GetComponent("MouseLook")).enabled = false;
+        ((UnityEngine.Behaviour)UnityEngine.GameObject.Find("First Person Controller").GetComponent("FPSWalker")).enabled = false;
+        ((UnityEngine.Behaviour)UnityEngine.GameObject.Find("Main Camera").GetComponent("MouseLook")).enabled = false;
     }
 
     public void mouseOn() {
-        Boo.Lang.Runtime.RuntimeServices.SetProperty(UnityEngine.GameObject.Find("First Person Controller").GetComponent("MouseLook"), "enabled", true);
-        Boo.Lang.Runtime.RuntimeServices.SetProperty(UnityEngine.GameObject.Find("First Person Controller").GetComponent("FPSWalker"), "enabled", true);
-        Boo.Lang.Runtime.RuntimeServices.SetProperty(UnityEngine.GameObject.Find("Main Camera").GetComponent("MouseLook"), "enabled", true);
+        ((UnityEngine.Behaviour)UnityEngine.GameObject.Find("First Person Controller").GetComponent("MouseLook")).enabled = true;
+        ((UnityEngine.Behaviour)UnityEngine.GameObject.Find("First Person Controller").GetComponent("FPSWalker")).enabled = true;
+        ((UnityEngine.Behaviour)UnityEngine.GameObject.Find("Main Camera").GetComponent("MouseLook")).enabled = true;
     }
 
     public void Update() {
@@ -44,14 +44,14 @@ public class StereoMenu : UnityEngine.MonoBehaviour {
         int rayDis = 5;
         // Both open and close checks run only while the mouse ray hits something within 5 units.
         if (UnityEngine.Physics.Raycast(ray, out hit, (float)rayDis)) {
-            if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(Boo.Lang.Runtime.RuntimeServices.GetProperty(Boo.Lang.Runtime.RuntimeServices.GetProperty((object)hit.collider, "gameObject"), "tag"), (object)"stereo") && UnityEngine.Input.GetMouseButtonUp(0)) {
+            if (hit.collider.gameObject.tag == "stereo" && UnityEngine.Input.GetMouseButtonUp(0)) {
                 stereoMenu = true;
                 UnityEngine.Screen.showCursor = true;
                 self_.mouseOff();
             }
             // Closing needs space released while the cursor is over the stereo; elsewhere the key
             // does nothing here.
-            if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(Boo.Lang.Runtime.RuntimeServices.GetProperty(Boo.Lang.Runtime.RuntimeServices.GetProperty((object)hit.collider, "gameObject"), "tag"), (object)"stereo") && UnityEngine.Input.GetKeyUp("space")) {
+            if (hit.collider.gameObject.tag == "stereo" && UnityEngine.Input.GetKeyUp("space")) {
                 stereoMenu = false;
                 UnityEngine.Screen.showCursor = false;
                 self_.mouseOn();

@@ -33,15 +33,15 @@ public class enhancedpauseMenu : UnityEngine.MonoBehaviour {
     }
 
     public void mouseOff() {
-        Boo.Lang.Runtime.RuntimeServices.SetProperty(UnityEngine.GameObject.Find("FirstPersonController").GetComponent("MouseLook"), "enabled", false);
-        Boo.Lang.Runtime.RuntimeServices.SetProperty(UnityEngine.GameObject.Find("FirstPersonController").GetComponent("FPSWalkerEnhanced"), "enabled", false);
-        Boo.Lang.Runtime.RuntimeServices.SetProperty(UnityEngine.GameObject.Find("Main Camera").GetComponent("MouseLook"), "enabled", false);
+        ((UnityEngine.Behaviour)UnityEngine.GameObject.Find("FirstPersonController").GetComponent("MouseLook")).enabled = false;
+        ((UnityEngine.Behaviour)UnityEngine.GameObject.Find("FirstPersonController").GetComponent("FPSWalkerEnhanced")).enabled = false;
+        ((UnityEngine.Behaviour)UnityEngine.GameObject.Find("Main Camera").GetComponent("MouseLook")).enabled = false;
     }
 
     public void mouseOn() {
-        Boo.Lang.Runtime.RuntimeServices.SetProperty(UnityEngine.GameObject.Find("FirstPersonController").GetComponent("MouseLook"), "enabled", true);
-        Boo.Lang.Runtime.RuntimeServices.SetProperty(UnityEngine.GameObject.Find("FirstPersonController").GetComponent("FPSWalkerEnhanced"), "enabled", true);
-        Boo.Lang.Runtime.RuntimeServices.SetProperty(UnityEngine.GameObject.Find("Main Camera").GetComponent("MouseLook"), "enabled", true);
+        ((UnityEngine.Behaviour)UnityEngine.GameObject.Find("FirstPersonController").GetComponent("MouseLook")).enabled = true;
+        ((UnityEngine.Behaviour)UnityEngine.GameObject.Find("FirstPersonController").GetComponent("FPSWalkerEnhanced")).enabled = true;
+        ((UnityEngine.Behaviour)UnityEngine.GameObject.Find("Main Camera").GetComponent("MouseLook")).enabled = true;
     }
 
     public void OnGUI() {

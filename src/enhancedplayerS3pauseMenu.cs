@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -47,18 +46,17 @@ public class enhancedplayerS3pauseMenu : MonoBehaviour
 	/// </summary>
 	public void mouseOff()
 	{
-		// These components are found by name, so each object needs all of them or SetProperty
-		// fails.
-		RuntimeServices.SetProperty(GameObject.Find("FirstPersonController").GetComponent("MouseLook"), "enabled", false);
-		RuntimeServices.SetProperty(GameObject.Find("FirstPersonController").GetComponent("FPSWalkerEnhancedPlayerS3"), "enabled", false);
-		RuntimeServices.SetProperty(GameObject.Find("Main Camera").GetComponent("MouseLook"), "enabled", false);
+		// These components are found by name, so each object needs all of them.
+		((Behaviour)GameObject.Find("FirstPersonController").GetComponent("MouseLook")).enabled = false;
+		((Behaviour)GameObject.Find("FirstPersonController").GetComponent("FPSWalkerEnhancedPlayerS3")).enabled = false;
+		((Behaviour)GameObject.Find("Main Camera").GetComponent("MouseLook")).enabled = false;
 	}
 
 	public void mouseOn()
 	{
-		RuntimeServices.SetProperty(GameObject.Find("FirstPersonController").GetComponent("MouseLook"), "enabled", true);
-		RuntimeServices.SetProperty(GameObject.Find("FirstPersonController").GetComponent("FPSWalkerEnhancedPlayerS3"), "enabled", true);
-		RuntimeServices.SetProperty(GameObject.Find("Main Camera").GetComponent("MouseLook"), "enabled", true);
+		((Behaviour)GameObject.Find("FirstPersonController").GetComponent("MouseLook")).enabled = true;
+		((Behaviour)GameObject.Find("FirstPersonController").GetComponent("FPSWalkerEnhancedPlayerS3")).enabled = true;
+		((Behaviour)GameObject.Find("Main Camera").GetComponent("MouseLook")).enabled = true;
 	}
 
 	/// <summary>

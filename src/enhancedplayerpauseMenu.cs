@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -48,16 +47,16 @@ public class enhancedplayerpauseMenu : MonoBehaviour
 	public void mouseOff()
 	{
 		// These names must match the scene objects, since GetComponent takes a string here.
-		RuntimeServices.SetProperty(GameObject.Find("FirstPersonController").GetComponent("MouseLook"), "enabled", false);
-		RuntimeServices.SetProperty(GameObject.Find("FirstPersonController").GetComponent("FPSWalkerEnhancedPlayer"), "enabled", false);
-		RuntimeServices.SetProperty(GameObject.Find("Main Camera").GetComponent("MouseLook"), "enabled", false);
+		((Behaviour)GameObject.Find("FirstPersonController").GetComponent("MouseLook")).enabled = false;
+		((Behaviour)GameObject.Find("FirstPersonController").GetComponent("FPSWalkerEnhancedPlayer")).enabled = false;
+		((Behaviour)GameObject.Find("Main Camera").GetComponent("MouseLook")).enabled = false;
 	}
 
 	public void mouseOn()
 	{
-		RuntimeServices.SetProperty(GameObject.Find("FirstPersonController").GetComponent("MouseLook"), "enabled", true);
-		RuntimeServices.SetProperty(GameObject.Find("FirstPersonController").GetComponent("FPSWalkerEnhancedPlayer"), "enabled", true);
-		RuntimeServices.SetProperty(GameObject.Find("Main Camera").GetComponent("MouseLook"), "enabled", true);
+		((Behaviour)GameObject.Find("FirstPersonController").GetComponent("MouseLook")).enabled = true;
+		((Behaviour)GameObject.Find("FirstPersonController").GetComponent("FPSWalkerEnhancedPlayer")).enabled = true;
+		((Behaviour)GameObject.Find("Main Camera").GetComponent("MouseLook")).enabled = true;
 	}
 
 	/// <summary>

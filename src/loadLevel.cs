@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -15,11 +14,10 @@ public class loadLevel : MonoBehaviour
 	/// </summary>
 	public IEnumerator OnTriggerEnter()
 	{
-		RuntimeServices.SetProperty(GameObject.Find("fadeOut").GetComponent("FadeOutTexture"), "enabled", true);
-		RuntimeServices.SetProperty(GameObject.Find("fadeOut").GetComponent("FadeOutTexture"), "FadeTime", fadeLength);
-		// FadeOutTexture is reached by name at run time, so renaming its members breaks this
-		// silently.
-		RuntimeServices.SetProperty(GameObject.Find("fadeOut").GetComponent("FadeOutTexture"), "fading", true);
+		GameObject.Find("fadeOut").GetComponent<FadeOutTexture>().enabled = true;
+		GameObject.Find("fadeOut").GetComponent<FadeOutTexture>().FadeTime = fadeLength;
+		// Setting fading restarts the fade from clear.
+		GameObject.Find("fadeOut").GetComponent<FadeOutTexture>().fading = true;
 		yield return new WaitForSeconds(fadeLength);
 		// levelToLoad must name a scene that is in the build.
 		Application.LoadLevel(levelToLoad);

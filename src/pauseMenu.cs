@@ -37,15 +37,15 @@ public class pauseMenu : UnityEngine.MonoBehaviour {
     /// camera.
     /// </summary>
     public void mouseOff() {
-        Boo.Lang.Runtime.RuntimeServices.SetProperty(UnityEngine.GameObject.Find("First Person Controller").GetComponent("MouseLook"), "enabled", false);
-        Boo.Lang.Runtime.RuntimeServices.SetProperty(UnityEngine.GameObject.Find("First Person Controller").GetComponent("FPSWalker"), "enabled", false);
-        Boo.Lang.Runtime.RuntimeServices.SetProperty(UnityEngine.GameObject.Find("Main Camera").GetComponent("MouseLook"), "enabled", false);
+        ((UnityEngine.Behaviour)UnityEngine.GameObject.Find("First Person Controller").GetComponent("MouseLook")).enabled = false;
+        ((UnityEngine.Behaviour)UnityEngine.GameObject.Find("First Person Controller").GetComponent("FPSWalker")).enabled = false;
+        ((UnityEngine.Behaviour)UnityEngine.GameObject.Find("Main Camera").GetComponent("MouseLook")).enabled = false;
     }
 
     public void mouseOn() {
-        Boo.Lang.Runtime.RuntimeServices.SetProperty(UnityEngine.GameObject.Find("First Person Controller").GetComponent("MouseLook"), "enabled", true);
-        Boo.Lang.Runtime.RuntimeServices.SetProperty(UnityEngine.GameObject.Find("First Person Controller").GetComponent("FPSWalker"), "enabled", true);
-        Boo.Lang.Runtime.RuntimeServices.SetProperty(UnityEngine.GameObject.Find("Main Camera").GetComponent("MouseLook"), "enabled", true);
+        ((UnityEngine.Behaviour)UnityEngine.GameObject.Find("First Person Controller").GetComponent("MouseLook")).enabled = true;
+        ((UnityEngine.Behaviour)UnityEngine.GameObject.Find("First Person Controller").GetComponent("FPSWalker")).enabled = true;
+        ((UnityEngine.Behaviour)UnityEngine.GameObject.Find("Main Camera").GetComponent("MouseLook")).enabled = true;
     }
 
     public void OnGUI() {

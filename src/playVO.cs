@@ -23,7 +23,7 @@ public class playVO : UnityEngine.MonoBehaviour {
         UnityEngine.RaycastHit hit = default(UnityEngine.RaycastHit);
 
         if (UnityEngine.Physics.Raycast(ray, out hit, (float)rayDis) &&
-            (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(Boo.Lang.Runtime.RuntimeServices.GetProperty(Boo.Lang.Runtime.RuntimeServices.GetProperty((object)hit.collider, "gameObject"), "tag"), voObjectTag)
+            (hit.collider.gameObject.tag == voObjectTag
             && UnityEngine.Input.GetMouseButtonUp(0) && message == y)) {
             UnityEngine.Debug.Log("working");
             ((UnityEngine.Component)this).audio.PlayOneShot(VO);

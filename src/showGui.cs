@@ -19,7 +19,7 @@ public class showGui : UnityEngine.MonoBehaviour {
     /// Hides the story page at start; "storyReadings" must exist in the scene.
     /// </summary>
     public void Start() {
-        Boo.Lang.Runtime.RuntimeServices.SetProperty(UnityEngine.GameObject.Find("storyReadings").GetComponent(typeof(UnityEngine.GUITexture)), "enabled", false);
+        UnityEngine.GameObject.Find("storyReadings").GetComponent<UnityEngine.GUITexture>().enabled = false;
     }
 
     public void Update() {
@@ -38,7 +38,7 @@ public class showGui : UnityEngine.MonoBehaviour {
         UnityEngine.RaycastHit hit = default(UnityEngine.RaycastHit);
 
         if (UnityEngine.Physics.Raycast(ray, out hit, (float)rayDis) &&
-            Boo.Lang.Runtime.RuntimeServices.EqualityOperator(Boo.Lang.Runtime.RuntimeServices.GetProperty(Boo.Lang.Runtime.RuntimeServices.GetProperty((object)hit.collider, "gameObject"), "tag"), storyObjectTag) &&
+            hit.collider.gameObject.tag == storyObjectTag &&
             UnityEngine.Input.GetMouseButtonUp(0)) {
             UnityEngine.Debug.Log("working");
             gtStory.pixelInset = new UnityEngine.Rect(areaXMiddle, areaYMiddle, (float)texWidth, (float)texHeight);

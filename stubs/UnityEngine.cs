@@ -72,10 +72,6 @@ namespace UnityEngine
         public Light light { get { return GetComponent<Light>(); } }
         public Renderer renderer { get { return GetComponent<Renderer>(); } }
 
-        public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
-
-        public Component GetComponent(string type) { return gameObject.GetComponent(type); }
-
         public T GetComponent<T>() where T : Component { return gameObject.GetComponent<T>(); }
     }
 
