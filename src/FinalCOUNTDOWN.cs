@@ -11,12 +11,11 @@ public class FinalCOUNTDOWN : UnityEngine.MonoBehaviour {
     }
 
     public System.Collections.IEnumerator OnTriggerEnter() {
-FinalCOUNTDOWN self_ = this;
         UnityEngine.GameObject.Find("fadeOut").GetComponent<FadeOutTexture>().enabled = true;
         UnityEngine.GameObject.Find("fadeOut").GetComponent<FadeOutTexture>().fading = true;
         // The fade gets fadeLength as its duration, so the scene loads just as the fade ends.
-        UnityEngine.GameObject.Find("fadeOut").GetComponent<FadeOutTexture>().FadeTime = self_.fadeLength;
-        yield return new UnityEngine.WaitForSeconds(self_.fadeLength);
+        UnityEngine.GameObject.Find("fadeOut").GetComponent<FadeOutTexture>().FadeTime = fadeLength;
+        yield return new UnityEngine.WaitForSeconds(fadeLength);
         UnityEngine.Application.LoadLevel("Darkness 3.5");
         yield return null;
     }

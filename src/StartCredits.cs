@@ -19,11 +19,10 @@ public class StartCredits : MonoBehaviour
 
 	public void Update()
 	{
-		StartCredits startCredits = this;
 		if (EndingLine)
 		{
 			EndingLine = false;
-			startCredits.StartCoroutine(startCredits.playBeginning());
+			StartCoroutine(playBeginning());
 		}
 	}
 

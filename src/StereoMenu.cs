@@ -38,7 +38,6 @@ public class StereoMenu : UnityEngine.MonoBehaviour {
     }
 
     public void Update() {
-        StereoMenu self_ = this;
         UnityEngine.Ray ray = UnityEngine.Camera.main.ScreenPointToRay(UnityEngine.Input.mousePosition);
         UnityEngine.RaycastHit hit = default(UnityEngine.RaycastHit);
         int rayDis = 5;
@@ -47,14 +46,14 @@ public class StereoMenu : UnityEngine.MonoBehaviour {
             if (hit.collider.gameObject.tag == "stereo" && UnityEngine.Input.GetMouseButtonUp(0)) {
                 stereoMenu = true;
                 UnityEngine.Screen.showCursor = true;
-                self_.mouseOff();
+                mouseOff();
             }
             // Closing needs space released while the cursor is over the stereo; elsewhere the key
             // does nothing here.
             if (hit.collider.gameObject.tag == "stereo" && UnityEngine.Input.GetKeyUp("space")) {
                 stereoMenu = false;
                 UnityEngine.Screen.showCursor = false;
-                self_.mouseOn();
+                mouseOn();
             }
         }
     }

@@ -23,10 +23,9 @@ public class enhancedpauseMenu : UnityEngine.MonoBehaviour {
     }
 
     public void Update() {
-        enhancedpauseMenu self_ = this;
         // Escape only opens the menu; it is closed by "Resume Game" or by leaving the scene.
         if (UnityEngine.Input.GetKeyUp("escape")) {
-            self_.mouseOff();
+            mouseOff();
             showMenu = true;
             UnityEngine.Screen.showCursor = true;
         }
@@ -46,7 +45,6 @@ public class enhancedpauseMenu : UnityEngine.MonoBehaviour {
 
     public void OnGUI() {
         bool y = true;
-        enhancedpauseMenu self_ = this;
         if (showMenu == y) {
             UnityEngine.GUI.skin = menuSkin;
             // GUIPositionX/Y are fractions of the screen for the menu's centre; 0.5 on a 1024-wide
@@ -64,7 +62,7 @@ public class enhancedpauseMenu : UnityEngine.MonoBehaviour {
                 ((UnityEngine.Component)this).audio.PlayOneShot(beep);
                 showMenu = false;
                 UnityEngine.Screen.showCursor = false;
-                self_.mouseOn();
+                mouseOn();
             }
 
             // Chapter buttons load named scenes after a short beep; those names must match scenes
@@ -109,10 +107,9 @@ public class enhancedpauseMenu : UnityEngine.MonoBehaviour {
     /// the beep can be heard.
     /// </summary>
     public System.Collections.IEnumerator OpenLevel(string level) {
-enhancedpauseMenu self_ = this;
-        ((UnityEngine.Component)self_).audio.PlayOneShot(self_.beep);
-        self_.mouseOn();
-        self_.showMenu = false;
+        ((UnityEngine.Component)this).audio.PlayOneShot(beep);
+        mouseOn();
+        showMenu = false;
         UnityEngine.Screen.showCursor = false;
         yield return new UnityEngine.WaitForSeconds(0.35f);
         UnityEngine.Application.LoadLevel(level);

@@ -32,10 +32,9 @@ public class enhancedplayerS3pauseMenu : MonoBehaviour
 	/// </summary>
 	public void Update()
 	{
-		enhancedplayerS3pauseMenu enhancedplayerS3pauseMenu = this;
 		if (Input.GetKeyUp("escape"))
 		{
-			enhancedplayerS3pauseMenu.mouseOff();
+			mouseOff();
 			showMenu = true;
 			Screen.showCursor = true;
 		}
@@ -65,7 +64,6 @@ public class enhancedplayerS3pauseMenu : MonoBehaviour
 	public void OnGUI()
 	{
 		bool flag = true;
-		enhancedplayerS3pauseMenu enhancedplayerS3pauseMenu = this;
 		if (showMenu == flag)
 		{
 			GUI.skin = menuSkin;
@@ -80,33 +78,33 @@ public class enhancedplayerS3pauseMenu : MonoBehaviour
 				audio.PlayOneShot(beep);
 				showMenu = false;
 				Screen.showCursor = false;
-				enhancedplayerS3pauseMenu.mouseOn();
+				mouseOn();
 			}
 			// Each chapter button hides the menu and loads through OpenLevel so the beep can play
 			// first.
 			if (GUILayout.Button("Patient 1"))
 			{
-				enhancedplayerS3pauseMenu.StartCoroutine(enhancedplayerS3pauseMenu.OpenLevel("LevelOne"));
+				StartCoroutine(OpenLevel("LevelOne"));
 				Debug.Log("Loaded Level");
 			}
 			if (GUILayout.Button("Doctor 1"))
 			{
-				enhancedplayerS3pauseMenu.StartCoroutine(enhancedplayerS3pauseMenu.OpenLevel("HospitalRoom"));
+				StartCoroutine(OpenLevel("HospitalRoom"));
 				Debug.Log("Loaded Level");
 			}
 			if (GUILayout.Button("Patient 2"))
 			{
-				enhancedplayerS3pauseMenu.StartCoroutine(enhancedplayerS3pauseMenu.OpenLevel("canyon"));
+				StartCoroutine(OpenLevel("canyon"));
 				Debug.Log("Loaded Level");
 			}
 			if (GUILayout.Button("Doctor 2"))
 			{
-				enhancedplayerS3pauseMenu.StartCoroutine(enhancedplayerS3pauseMenu.OpenLevel("docOffice"));
+				StartCoroutine(OpenLevel("docOffice"));
 				Debug.Log("Loaded Level");
 			}
 			if (GUILayout.Button("Patient 3"))
 			{
-				enhancedplayerS3pauseMenu.StartCoroutine(enhancedplayerS3pauseMenu.OpenLevel("Stage3"));
+				StartCoroutine(OpenLevel("Stage3"));
 				Debug.Log("Loaded Level");
 			}
 			// Application.Quit does nothing in the editor, so only the log shows there.

@@ -32,10 +32,9 @@ public class enhancedplayerpauseMenu : MonoBehaviour
 	/// </summary>
 	public void Update()
 	{
-		enhancedplayerpauseMenu enhancedplayerpauseMenu = this;
 		if (Input.GetKeyUp("escape"))
 		{
-			enhancedplayerpauseMenu.mouseOff();
+			mouseOff();
 			showMenu = true;
 			Screen.showCursor = true;
 		}
@@ -65,7 +64,6 @@ public class enhancedplayerpauseMenu : MonoBehaviour
 	public void OnGUI()
 	{
 		bool flag = true;
-		enhancedplayerpauseMenu enhancedplayerpauseMenu = this;
 		if (showMenu == flag)
 		{
 			GUI.skin = menuSkin;
@@ -80,33 +78,33 @@ public class enhancedplayerpauseMenu : MonoBehaviour
 				audio.PlayOneShot(beep);
 				showMenu = false;
 				Screen.showCursor = false;
-				enhancedplayerpauseMenu.mouseOn();
+				mouseOn();
 			}
 			// Each chapter button hides the menu and loads through OpenLevel so the beep can play
 			// first.
 			if (GUILayout.Button("Patient 1"))
 			{
-				enhancedplayerpauseMenu.StartCoroutine(enhancedplayerpauseMenu.OpenLevel("LevelOne"));
+				StartCoroutine(OpenLevel("LevelOne"));
 				Debug.Log("Loaded Level");
 			}
 			if (GUILayout.Button("Doctor 1"))
 			{
-				enhancedplayerpauseMenu.StartCoroutine(enhancedplayerpauseMenu.OpenLevel("HospitalRoom"));
+				StartCoroutine(OpenLevel("HospitalRoom"));
 				Debug.Log("Loaded Level");
 			}
 			if (GUILayout.Button("Patient 2"))
 			{
-				enhancedplayerpauseMenu.StartCoroutine(enhancedplayerpauseMenu.OpenLevel("canyon"));
+				StartCoroutine(OpenLevel("canyon"));
 				Debug.Log("Loaded Level");
 			}
 			if (GUILayout.Button("Doctor 2"))
 			{
-				enhancedplayerpauseMenu.StartCoroutine(enhancedplayerpauseMenu.OpenLevel("docOffice"));
+				StartCoroutine(OpenLevel("docOffice"));
 				Debug.Log("Loaded Level");
 			}
 			if (GUILayout.Button("Patient 3"))
 			{
-				enhancedplayerpauseMenu.StartCoroutine(enhancedplayerpauseMenu.OpenLevel("Stage3"));
+				StartCoroutine(OpenLevel("Stage3"));
 				Debug.Log("Loaded Level");
 			}
 			// Application.Quit does nothing in the editor, so only the log shows there.

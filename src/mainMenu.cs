@@ -20,7 +20,6 @@ public class mainMenu : UnityEngine.MonoBehaviour {
     }
 
     public void OnGUI() {
-        mainMenu self_ = this;
         UnityEngine.GUI.skin = menuSkin;
         // These centred positions are computed but the button area below uses a fixed rectangle.
         float areaXMiddle = UnityEngine.Screen.width * 0.5f - areaWidth * 0.5f;
@@ -59,10 +58,9 @@ public class mainMenu : UnityEngine.MonoBehaviour {
     }
 
     public System.Collections.IEnumerator OpenLevel(string level) {
-mainMenu self_ = this;
-        ((UnityEngine.Component)self_).audio.PlayOneShot(self_.beep);
+        ((UnityEngine.Component)this).audio.PlayOneShot(beep);
         // Waits the beep clip's full length so the sound finishes before the scene changes.
-        yield return new UnityEngine.WaitForSeconds(self_.beep.length);
+        yield return new UnityEngine.WaitForSeconds(beep.length);
         UnityEngine.Application.LoadLevel(level);
         yield return null;
     }

@@ -23,10 +23,9 @@ public class pauseMenu : UnityEngine.MonoBehaviour {
     }
 
     public void Update() {
-        pauseMenu self_ = this;
         // Escape only opens the menu; it is closed by "Resume Game" or by leaving the scene.
         if (UnityEngine.Input.GetKeyUp("escape")) {
-            self_.mouseOff();
+            mouseOff();
             showMenu = true;
             UnityEngine.Screen.showCursor = true;
         }
@@ -50,7 +49,6 @@ public class pauseMenu : UnityEngine.MonoBehaviour {
 
     public void OnGUI() {
         bool y = true;
-        pauseMenu self_ = this;
         if (showMenu == y) {
             UnityEngine.GUI.skin = menuSkin;
             // GUIPositionX/Y place the menu centre as a screen fraction; 0.5 and 0.5 centre it.
@@ -66,7 +64,7 @@ public class pauseMenu : UnityEngine.MonoBehaviour {
                 showMenu = false;
                 ((UnityEngine.Component)this).audio.PlayOneShot(beep);
                 UnityEngine.Screen.showCursor = false;
-                self_.mouseOn();
+                mouseOn();
             }
 
             // Chapter buttons load named scenes after a short beep; those names must match scenes
@@ -111,10 +109,9 @@ public class pauseMenu : UnityEngine.MonoBehaviour {
     /// scene loads.
     /// </summary>
     public System.Collections.IEnumerator OpenLevel(string level) {
-pauseMenu self_ = this;
-        ((UnityEngine.Component)self_).audio.PlayOneShot(self_.beep);
-        self_.mouseOn();
-        self_.showMenu = false;
+        ((UnityEngine.Component)this).audio.PlayOneShot(beep);
+        mouseOn();
+        showMenu = false;
         UnityEngine.Screen.showCursor = false;
         yield return new UnityEngine.WaitForSeconds(0.35f);
         UnityEngine.Application.LoadLevel(level);
