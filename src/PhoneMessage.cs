@@ -17,11 +17,10 @@ public class PhoneMessage : UnityEngine.MonoBehaviour {
     }
 
     public void Update() {
-        bool y = true;
         UnityEngine.RaycastHit hit = default(UnityEngine.RaycastHit);
         if (UnityEngine.Physics.Raycast(((UnityEngine.Component)this).transform.position, ((UnityEngine.Component)this).transform.forward, out hit, (float)5)
             && hit.collider.gameObject.tag == "phone"
-            && message == y && UnityEngine.Input.GetMouseButtonUp(0)) {
+            && message && UnityEngine.Input.GetMouseButtonUp(0)) {
             currentInt = hit.collider.gameObject;
             currentInt.audio.PlayOneShot(voicemail);
             message = false;

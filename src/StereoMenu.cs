@@ -59,13 +59,12 @@ public class StereoMenu : UnityEngine.MonoBehaviour {
     }
 
     public void OnGUI() {
-        bool y = true;
         // Looks up "Stereo" every GUI pass, even when the menu is hidden, so that object must
         // exist in the scene.
         UnityEngine.GameObject stereo = UnityEngine.GameObject.Find("Stereo");
         UnityEngine.AudioSource stereoSource = (UnityEngine.AudioSource)stereo.GetComponent(typeof(UnityEngine.AudioSource));
 
-        if (stereoMenu == y) {
+        if (stereoMenu) {
             UnityEngine.GUI.skin = menuSkin;
             float areaXMiddle = UnityEngine.Screen.width * 0.5f - areaWidth * 0.5f;
             float areaYMiddle = UnityEngine.Screen.height * 0.5f - areaHeight * 0.5f;

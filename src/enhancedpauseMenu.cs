@@ -44,8 +44,7 @@ public class enhancedpauseMenu : UnityEngine.MonoBehaviour {
     }
 
     public void OnGUI() {
-        bool y = true;
-        if (showMenu == y) {
+        if (showMenu) {
             UnityEngine.GUI.skin = menuSkin;
             // GUIPositionX/Y are fractions of the screen for the menu's centre; 0.5 on a 1024-wide
             // screen with areaWidth 200 gives x = 512 - 100 = 412.

@@ -63,8 +63,7 @@ public class enhancedplayerS3pauseMenu : MonoBehaviour
 	/// </summary>
 	public void OnGUI()
 	{
-		bool flag = true;
-		if (showMenu == flag)
+		if (showMenu)
 		{
 			GUI.skin = menuSkin;
 			// Centres the area on the GUIPosition fraction; at 0.5 on a 1920-wide screen with

@@ -63,8 +63,7 @@ public class enhancedplayerpauseMenu : MonoBehaviour
 	/// </summary>
 	public void OnGUI()
 	{
-		bool flag = true;
-		if (showMenu == flag)
+		if (showMenu)
 		{
 			GUI.skin = menuSkin;
 			// Centres the area on the GUIPosition fraction; at 0.5 on a 1080-high screen with

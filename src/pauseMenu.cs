@@ -48,8 +48,7 @@ public class pauseMenu : UnityEngine.MonoBehaviour {
     }
 
     public void OnGUI() {
-        bool y = true;
-        if (showMenu == y) {
+        if (showMenu) {
             UnityEngine.GUI.skin = menuSkin;
             // GUIPositionX/Y place the menu centre as a screen fraction; 0.5 and 0.5 centre it.
             float areaXMiddle = UnityEngine.Screen.width * GUIPositionX - areaWidth * 0.5f;

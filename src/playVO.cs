@@ -18,13 +18,12 @@ public class playVO : UnityEngine.MonoBehaviour {
     }
 
     public void Update() {
-        bool y = true;
         UnityEngine.Ray ray = UnityEngine.Camera.main.ScreenPointToRay(UnityEngine.Input.mousePosition);
         UnityEngine.RaycastHit hit = default(UnityEngine.RaycastHit);
 
         if (UnityEngine.Physics.Raycast(ray, out hit, (float)rayDis) &&
             (hit.collider.gameObject.tag == voObjectTag
-            && UnityEngine.Input.GetMouseButtonUp(0) && message == y)) {
+            && UnityEngine.Input.GetMouseButtonUp(0) && message)) {
             UnityEngine.Debug.Log("working");
             ((UnityEngine.Component)this).audio.PlayOneShot(VO);
             message = false;

@@ -23,7 +23,6 @@ public class showGui : UnityEngine.MonoBehaviour {
     }
 
     public void Update() {
-        bool y = true;
         UnityEngine.GameObject storyReadings = UnityEngine.GameObject.Find("storyReadings");
         UnityEngine.GUITexture gtStory = (UnityEngine.GUITexture)storyReadings.GetComponent(typeof(UnityEngine.GUITexture));
 
@@ -48,7 +47,7 @@ public class showGui : UnityEngine.MonoBehaviour {
 
         // Any showGui in the scene can hide the shared page, since each checks the same
         // GUITexture.
-        if (((UnityEngine.Behaviour)gtStory).enabled == y && UnityEngine.Input.GetKeyUp("space"))
+        if (((UnityEngine.Behaviour)gtStory).enabled && UnityEngine.Input.GetKeyUp("space"))
             ((UnityEngine.Behaviour)gtStory).enabled = false;
     }
 
