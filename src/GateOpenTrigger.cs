@@ -15,7 +15,7 @@ public class GateOpenTrigger : UnityEngine.MonoBehaviour {
         UnityEngine.GameObject.Find("GateClosed").active = false;
         UnityEngine.GameObject.Find("GateOpen").transform.position = new UnityEngine.Vector3(1386.943f, 963.3985f, 701.0768f);
         UnityEngine.GameObject.Find("WomanGlow1").audio.PlayOneShot(WomanVO);
-        UnityEngine.Object.Destroy(((UnityEngine.Component)this).gameObject);
+        UnityEngine.Object.Destroy(gameObject);
     }
 
     public void Main() {

@@ -18,7 +18,7 @@ public class PhoneMessage : UnityEngine.MonoBehaviour {
 
     public void Update() {
         UnityEngine.RaycastHit hit = default(UnityEngine.RaycastHit);
-        if (UnityEngine.Physics.Raycast(((UnityEngine.Component)this).transform.position, ((UnityEngine.Component)this).transform.forward, out hit, (float)5)
+        if (UnityEngine.Physics.Raycast(transform.position, transform.forward, out hit, 5)
             && hit.collider.gameObject.tag == "phone"
             && message && UnityEngine.Input.GetMouseButtonUp(0)) {
             currentInt = hit.collider.gameObject;

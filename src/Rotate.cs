@@ -7,7 +7,7 @@ public class Rotate : UnityEngine.MonoBehaviour {
     /// Turns 50 degrees per second about Y, independent of frame rate.
     /// </summary>
     public void Update() {
-        ((UnityEngine.Component)this).transform.Rotate((float)0, 50 * UnityEngine.Time.deltaTime, (float)0);
+        transform.Rotate(0, 50 * UnityEngine.Time.deltaTime, 0);
     }
 
     public void Main() {

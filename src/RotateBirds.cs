@@ -7,7 +7,7 @@ public class RotateBirds : UnityEngine.MonoBehaviour {
     /// Turns 7 degrees per second about Y, independent of frame rate.
     /// </summary>
     public void Update() {
-        ((UnityEngine.Component)this).transform.Rotate((float)0, 7 * UnityEngine.Time.deltaTime, (float)0);
+        transform.Rotate(0, 7 * UnityEngine.Time.deltaTime, 0);
     }
 
     public void Main() {

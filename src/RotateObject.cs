@@ -11,7 +11,7 @@ public class RotateObject : UnityEngine.MonoBehaviour {
     }
 
     public void Update() {
-        ((UnityEngine.Component)this).transform.Rotate(new UnityEngine.Vector3((float)0, rotationAmount, (float)0));
+        transform.Rotate(new UnityEngine.Vector3(0, rotationAmount, 0));
     }
 
     public void Main() {

@@ -9,7 +9,7 @@ public class WomanGlowRockTrigger : UnityEngine.MonoBehaviour {
     /// </summary>
     public void OnTriggerEnter() {
         UnityEngine.GameObject.Find("WomanGlow1").animation.Play("rockFloat");
-        UnityEngine.Object.Destroy(((UnityEngine.Component)this).gameObject);
+        UnityEngine.Object.Destroy(gameObject);
     }
 
     public void Main() {

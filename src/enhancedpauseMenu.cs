@@ -58,7 +58,7 @@ public class enhancedpauseMenu : UnityEngine.MonoBehaviour {
             // Resume restores the hidden cursor and re-enables look and movement that Escape
             // turned off.
             if (UnityEngine.GUILayout.Button("Resume Game")) {
-                ((UnityEngine.Component)this).audio.PlayOneShot(beep);
+                audio.PlayOneShot(beep);
                 showMenu = false;
                 UnityEngine.Screen.showCursor = false;
                 mouseOn();
@@ -92,7 +92,7 @@ public class enhancedpauseMenu : UnityEngine.MonoBehaviour {
             }
 
             if (UnityEngine.GUILayout.Button("Quit")) {
-                ((UnityEngine.Component)this).audio.PlayOneShot(beep);
+                audio.PlayOneShot(beep);
                 UnityEngine.Application.Quit();
                 UnityEngine.Debug.Log("Quit Works");
             }
@@ -106,7 +106,7 @@ public class enhancedpauseMenu : UnityEngine.MonoBehaviour {
     /// the beep can be heard.
     /// </summary>
     public System.Collections.IEnumerator OpenLevel(string level) {
-        ((UnityEngine.Component)this).audio.PlayOneShot(beep);
+        audio.PlayOneShot(beep);
         mouseOn();
         showMenu = false;
         UnityEngine.Screen.showCursor = false;

@@ -36,7 +36,7 @@ public class mainMenu : UnityEngine.MonoBehaviour {
             showInst = true;
 
         if (UnityEngine.GUILayout.Button("Quit")) {
-            ((UnityEngine.Component)this).audio.PlayOneShot(beep);
+            audio.PlayOneShot(beep);
             UnityEngine.Application.Quit();
             UnityEngine.Debug.Log("Quit Works");
         }
@@ -58,7 +58,7 @@ public class mainMenu : UnityEngine.MonoBehaviour {
     }
 
     public System.Collections.IEnumerator OpenLevel(string level) {
-        ((UnityEngine.Component)this).audio.PlayOneShot(beep);
+        audio.PlayOneShot(beep);
         // Waits the beep clip's full length so the sound finishes before the scene changes.
         yield return new UnityEngine.WaitForSeconds(beep.length);
         UnityEngine.Application.LoadLevel(level);

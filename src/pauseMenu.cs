@@ -61,7 +61,7 @@ public class pauseMenu : UnityEngine.MonoBehaviour {
             // Resume hides the cursor again and re-enables the controls turned off on Escape.
             if (UnityEngine.GUILayout.Button("Resume Game")) {
                 showMenu = false;
-                ((UnityEngine.Component)this).audio.PlayOneShot(beep);
+                audio.PlayOneShot(beep);
                 UnityEngine.Screen.showCursor = false;
                 mouseOn();
             }
@@ -94,7 +94,7 @@ public class pauseMenu : UnityEngine.MonoBehaviour {
             }
 
             if (UnityEngine.GUILayout.Button("Quit")) {
-                ((UnityEngine.Component)this).audio.PlayOneShot(beep);
+                audio.PlayOneShot(beep);
                 UnityEngine.Application.Quit();
                 UnityEngine.Debug.Log("Quit Works");
             }
@@ -108,7 +108,7 @@ public class pauseMenu : UnityEngine.MonoBehaviour {
     /// scene loads.
     /// </summary>
     public System.Collections.IEnumerator OpenLevel(string level) {
-        ((UnityEngine.Component)this).audio.PlayOneShot(beep);
+        audio.PlayOneShot(beep);
         mouseOn();
         showMenu = false;
         UnityEngine.Screen.showCursor = false;

@@ -25,7 +25,7 @@ public class playVO : UnityEngine.MonoBehaviour {
             (hit.collider.gameObject.tag == voObjectTag
             && UnityEngine.Input.GetMouseButtonUp(0) && message)) {
             UnityEngine.Debug.Log("working");
-            ((UnityEngine.Component)this).audio.PlayOneShot(VO);
+            audio.PlayOneShot(VO);
             message = false;
         }
     }

@@ -47,7 +47,7 @@ public class showGui : UnityEngine.MonoBehaviour {
 
         // Any showGui in the scene can hide the shared page, since each checks the same
         // GUITexture.
-        if (((UnityEngine.Behaviour)gtStory).enabled && UnityEngine.Input.GetKeyUp("space"))
+        if (gtStory.enabled && UnityEngine.Input.GetKeyUp("space"))
             ((UnityEngine.Behaviour)gtStory).enabled = false;
     }
 
