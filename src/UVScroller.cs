@@ -14,11 +14,11 @@ public class UVScroller : MonoBehaviour
 	public void Update()
 	{
 		// The offset grows with elapsed time; at speed 0.1 after 70 seconds it is 7.
-		float num = Time.time * scrollSpeed;
+		float offset = Time.time * scrollSpeed;
 		// The bump map drifts the other way sideways at a seventh of the speed, so the layers
 		// slide apart.
-		renderer.material.SetTextureOffset("_BumpMap", new Vector2(num / (7f * -1f), num));
-		renderer.material.SetTextureOffset("_MainTex", new Vector2(num / (float)10, num));
+		renderer.material.SetTextureOffset("_BumpMap", new Vector2(offset / -7f, offset));
+		renderer.material.SetTextureOffset("_MainTex", new Vector2(offset / 10f, offset));
 	}
 
 	public void Main()
