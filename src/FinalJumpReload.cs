@@ -8,7 +8,6 @@ public class FinalJumpReload : UnityEngine.MonoBehaviour {
     /// </summary>
     public void OnTriggerEnter() {
         UnityEngine.GameObject controller = UnityEngine.GameObject.Find("FirstPersonController");
-        UnityEngine.Transform player = (UnityEngine.Transform)controller.GetComponent(typeof(UnityEngine.Transform));
         controller.transform.position = new UnityEngine.Vector3(1506, 508, 1050);
     }
 

@@ -71,13 +71,13 @@ public class OfficeFinishConditions : MonoBehaviour
 		StartCoroutine(CollectItem1());
 	}
 	
-	if(Physics.Raycast(ray, out hit, 5) && hit.collider.gameObject.tag == "painting" && Input.GetMouseButtonUp(0) && NMessage == true && !sPlaying)
+	if(Physics.Raycast(ray, out hit, rayDis) && hit.collider.gameObject.tag == "painting" && Input.GetMouseButtonUp(0) && NMessage == true && !sPlaying)
 	{
 		sPlaying = true;
 		StartCoroutine(CollectItem2());
 	}
 	
-	if(Physics.Raycast(ray, out hit, 5) && hit.collider.gameObject.tag == "phone" && Input.GetMouseButtonUp(0) && LMessage == true && !sPlaying)
+	if(Physics.Raycast(ray, out hit, rayDis) && hit.collider.gameObject.tag == "phone" && Input.GetMouseButtonUp(0) && LMessage == true && !sPlaying)
 	{
 		sPlaying = true;
 		StartCoroutine(CollectItem3());
